@@ -1,0 +1,5 @@
+public interface IWindow
+{
+    void Show();
+    void Hide();
+}

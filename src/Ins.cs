@@ -1,0 +1,8 @@
+public static class Ins
+{
+    public enum EventID
+    {
+        GAME_READY = 1,
+        COIN_UPDATED = 5
+    }
+}

@@ -1,0 +1,5 @@
+public class ProductTransaction
+{
+    public string productIdentifier;
+    public int qty;
+}

@@ -1,0 +1,9 @@
+public class TrackedBundleVersionInfo
+{
+    public string version;
+
+    public TrackedBundleVersionInfo(string version)
+    {
+        this.version = version;
+    }
+}
