@@ -19,7 +19,7 @@ public class UIFindTargetManager : MonoBehaviour
 
     void Update()
     {
-        for (int i = 0; targets != null && i < targets.Length; i++)
+        for (int i = 0; i < targets.Length; i++)
         {
             bool hinted = timeElapsed[i] >= Settings.HintTime;
             timeElapsed[i] += Time.deltaTime;
