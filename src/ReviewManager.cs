@@ -244,6 +244,6 @@ public class ReviewManager : MonoBehaviour
 	{
 		Coin.SetCount( Coin.GetCount() + Settings.ReviewRewardCoins );
 		
-		LeanTween.dispatchEvent(5);
+		LeanTween.dispatchEvent((int)Ins.EventID.COIN_UPDATED);
 	}
 }
