@@ -28,9 +28,9 @@ public class UITile : MonoBehaviour
     /// </summary>
     private static float kEliminateDelay = 55F / 1000;
 
-    private static float kEliminateDuration1 = 300F / 1000;
+    private static float kEliminateGrowDuration = 300F / 1000;
 
-    private static float kEliminateDuration2 = 200F / 1000;
+    private static float kEliminateShrinkDuration = 200F / 1000;
     private static float kZoomInDuration = 500F / 1000;
     private static float kDropDuration = 700F / 1000;
 
@@ -125,7 +125,7 @@ public class UITile : MonoBehaviour
         UITileManager uiTileManager = UITileManager.ins;
         // Refill is timed to the end of the elimination: 0.055 + 0.3 + 0.2 = 0.555 s after the
         // tap, once the tile has shrunk to zero.
-        uiTileManager.Invoke("OnFillEmpty", kEliminateDelay + kEliminateDuration1 + kEliminateDuration2);
+        uiTileManager.Invoke("OnFillEmpty", kEliminateDelay + kEliminateGrowDuration + kEliminateShrinkDuration);
 
         Refs.ins.uiFindTargetManager.SetTimeElapsedToAllTargets(-1);
 
@@ -134,19 +134,19 @@ public class UITile : MonoBehaviour
 
     public void EliminateTile()
     {
-        Scale1();
+        EliminateGrow();
     }
 
-    void Scale1()
+    void EliminateGrow()
     {
-        // Grows to 1.54× over 0.3 s, then Scale2 shrinks it to zero over 0.2 s.
-        scaleTweenId = LeanTween.scale(grp.gameObject, 1.54f * Vector3.one, kEliminateDuration1).setOnComplete(
-            () => { Scale2(); }).setEase(LeanTweenType.easeOutQuad).id;
+        // Grows to 1.54× over 0.3 s, then EliminateShrink shrinks it to zero over 0.2 s.
+        scaleTweenId = LeanTween.scale(grp.gameObject, 1.54f * Vector3.one, kEliminateGrowDuration).setOnComplete(
+            () => { EliminateShrink(); }).setEase(LeanTweenType.easeOutQuad).id;
     }
 
-    void Scale2()
+    void EliminateShrink()
     {
-        scaleTweenId = LeanTween.scale(grp.gameObject, Vector3.zero, kEliminateDuration2)
+        scaleTweenId = LeanTween.scale(grp.gameObject, Vector3.zero, kEliminateShrinkDuration)
             .setOnComplete(OnEliminateTileFinish).setEase(LeanTweenType.easeInQuad).id;
     }
 
