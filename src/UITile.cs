@@ -70,7 +70,7 @@ public class UITile : MonoBehaviour
         }
 
         sprite.color = Color.white;
-        spot.gameObject.SetActive(false);
+        spot.SetActive(false);
 
         gameObject.SetActive(!tile.IsEmpty && tile.active);
         isDone = false;
@@ -122,10 +122,9 @@ public class UITile : MonoBehaviour
         // Blocks further presses on this tile until Init clears it, so one tile can't score twice.
         isDone = true;
 
-        UITileManager uiTileManager = UITileManager.ins;
         // Refill is timed to the end of the elimination: 0.055 + 0.3 + 0.2 = 0.555 s after the
         // tap, once the tile has shrunk to zero.
-        uiTileManager.Invoke("OnFillEmpty", kEliminateDelay + kEliminateGrowDuration + kEliminateShrinkDuration);
+        UITileManager.ins.Invoke("OnFillEmpty", kEliminateDelay + kEliminateGrowDuration + kEliminateShrinkDuration);
 
         Refs.ins.uiFindTargetManager.SetTimeElapsedToAllTargets(-1);
 
@@ -140,13 +139,13 @@ public class UITile : MonoBehaviour
     void EliminateGrow()
     {
         // Grows to 1.54× over 0.3 s, then EliminateShrink shrinks it to zero over 0.2 s.
-        scaleTweenId = LeanTween.scale(grp.gameObject, 1.54f * Vector3.one, kEliminateGrowDuration).setOnComplete(
+        scaleTweenId = LeanTween.scale(grp, 1.54f * Vector3.one, kEliminateGrowDuration).setOnComplete(
             () => { EliminateShrink(); }).setEase(LeanTweenType.easeOutQuad).id;
     }
 
     void EliminateShrink()
     {
-        scaleTweenId = LeanTween.scale(grp.gameObject, Vector3.zero, kEliminateShrinkDuration)
+        scaleTweenId = LeanTween.scale(grp, Vector3.zero, kEliminateShrinkDuration)
             .setOnComplete(OnEliminateTileFinish).setEase(LeanTweenType.easeInQuad).id;
     }
 
@@ -174,7 +173,7 @@ public class UITile : MonoBehaviour
     public void ZoomInTile()
     {
         grp.transform.localScale = Vector3.zero;
-        LeanTween.scale(grp.gameObject, Vector3.one, kZoomInDuration).setEase(LeanTweenType.easeOutQuad);
+        LeanTween.scale(grp, Vector3.one, kZoomInDuration).setEase(LeanTweenType.easeOutQuad);
     }
 
     public void ResetTilePositionSmooth(float duration, LeanTweenType ease = LeanTweenType.easeInOutQuad)
@@ -192,7 +191,7 @@ public class UITile : MonoBehaviour
 
     public void CancelScaleTween()
     {
-        LeanTween.cancel(grp.gameObject, scaleTweenId);
+        LeanTween.cancel(grp, scaleTweenId);
         scaleTweenId = -1;
     }
 
@@ -204,7 +203,7 @@ public class UITile : MonoBehaviour
 
     public void ShowSpot()
     {
-        spot.gameObject.SetActive(true);
+        spot.SetActive(true);
         // Starts at 20× and shrinks to 1× over 0.5 s, then hides 1.2 s after that.
         spot.transform.localScale = new Vector3(20, 20, 20);
 
@@ -213,7 +212,7 @@ public class UITile : MonoBehaviour
 
         LeanTween.delayedCall(gameObject, toZoom + 1.2f, () =>
         {
-            spot.gameObject.SetActive(false);
+            spot.SetActive(false);
         });
     }
 
