@@ -19,7 +19,7 @@ public class UIMoreCoins : UIList, IWindow {
         // These handlers are added on every Show and removed in Hide; calling Show twice without
         // Hide would attach each one twice.
         IAPManager.OnProductListReady += OnProductListReady;
-        IAPManager.OnPurchaseSuccessful += OnPurchaseSuccessful1;
+        IAPManager.OnPurchaseSuccessful += OnPurchaseSuccessfulHideToast;
         IAPManager.OnPurchaseFailed += OnPurchaseFailed;
         IAPManager.OnPurchaseCancelled += OnPurchaseCancelled;
 
@@ -36,7 +36,7 @@ public class UIMoreCoins : UIList, IWindow {
 
     public void Hide() {
         IAPManager.OnProductListReady -= OnProductListReady;
-        IAPManager.OnPurchaseSuccessful -= OnPurchaseSuccessful1;
+        IAPManager.OnPurchaseSuccessful -= OnPurchaseSuccessfulHideToast;
         IAPManager.OnPurchaseFailed -= OnPurchaseFailed;
         IAPManager.OnPurchaseCancelled -= OnPurchaseCancelled;
 
@@ -113,7 +113,7 @@ public class UIMoreCoins : UIList, IWindow {
     /// <summary>
     /// Only clears the waiting toast; coins are granted by the static handler subscribed in Awake.
     /// </summary>
-    public void OnPurchaseSuccessful1(ProductTransaction t) {
+    public void OnPurchaseSuccessfulHideToast(ProductTransaction t) {
         HideToast();
     }
 
